@@ -5,7 +5,7 @@ public class Flicker1 : MonoBehaviour {
 
 	public GameObject PauseSign;
 
-	public void Update () {
+	public void OnEnable () {
 		InvokeRepeating("Flicker" , 0 , 1);
 	}
 	/// <summary>
