@@ -129,8 +129,6 @@ namespace UnityEngine
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 	}
 
 	public class Behaviour : Component
@@ -230,7 +228,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = frame * Time.timeScale;
 			Time.time += Time.deltaTime;
-			var behaviours = scene.Where(go => go.activeSelf).SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
+			var behaviours = scene.Where(go => go.activeSelf && !go.destroyed).SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
 			foreach (var behaviour in behaviours.Where(b => !b.started && b.enabled && b.gameObject.activeSelf))
 			{
 				behaviour.started = true;
