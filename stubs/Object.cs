@@ -236,6 +236,7 @@ namespace UnityEngine
 			}
 			foreach (var behaviour in behaviours.Where(b => b.started && b.enabled && b.gameObject.activeSelf))
 				behaviour.Call("Update", null);
+			// A wait is over within 0.1 ms, so that sums of float frame lengths don't add a frame.
 			foreach (var coroutine in coroutines.ToList())
 				if (coroutines.Contains(coroutine) && coroutine.frame < Time.frameCount && coroutine.resumeAt <= Time.time + 1e-4f)
 					Advance(coroutine);
