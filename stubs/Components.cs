@@ -167,9 +167,10 @@ namespace UnityEngine
 			foreach (var box in Engine.scene.Where(go => go.activeSelf).SelectMany(go => go.components).OfType<T>())
 			{
 				float enter = 0, exit = distance;
+				Vector3 center = box.transform.position, extent = size(box) / 2;
 				for (int axis = 0; axis < 3 && enter <= exit; axis++)
 				{
-					float center = box.transform.position[axis], half = size(box)[axis] / 2, low = center - half, high = center + half;
+					float low = center[axis] - extent[axis], high = center[axis] + extent[axis];
 					if (direction[axis] == 0)
 					{
 						if (origin[axis] < low || origin[axis] > high)
