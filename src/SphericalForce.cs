@@ -72,11 +72,10 @@ public class SphericalForce : MonoBehaviour
 				// (0,-9.81,0) that adds (0,0.981,0) to the pull.
 				Cloths[j].externalAcceleration = Direction2 * ForceSpeed - Physics.gravity/10;
 				} else {
-					// An out-of-range cloth resets every cloth, including ones set earlier in this
-					// pass, so the final result depends on array order.
+					// Only the out-of-range cloth itself is reset.
 					for (var jd = 0; jd < Cloths.Length; jd ++) { 
 						if (distancek >= ForceRange) {
-							Cloths[jd].externalAcceleration = new Vector3(0,0,0);
+							Cloths[j].externalAcceleration = new Vector3(0,0,0);
 						}
 					}
 				}
@@ -88,10 +87,7 @@ public class SphericalForce : MonoBehaviour
 				var distancel = Vector3.Distance (ParticleSystems[l].transform.position, transform.position);
 				
 				if (distancel <= ForceRange) {
-				// The direction uses the emitter's local position against this object's world
-				// position, so it matches the world direction only when the emitter has no parent
-				// offset.
-				Vector3 Direction3 = (transform.position - ParticleSystems[l].transform.localPosition);
+				Vector3 Direction3 = (transform.position - ParticleSystems[l].transform.position);
 				Direction3 = Direction3.normalized;
 				
 				ParticleSystems[l].localVelocity = Direction3 * ForceSpeed;
@@ -149,7 +145,7 @@ public class SphericalForce : MonoBehaviour
 				var distancel = Vector3.Distance (ParticleSystems[l].transform.position, transform.position);
 				
 				if (distancel <= ForceRange) {
-				Vector3 Direction3 = (transform.position - ParticleSystems[l].transform.localPosition);
+				Vector3 Direction3 = (transform.position - ParticleSystems[l].transform.position);
 				Direction3 = Direction3.normalized;
 				
 				ParticleSystems[l].localVelocity = Direction3 * ForceSpeed;
@@ -200,7 +196,7 @@ public class SphericalForce : MonoBehaviour
 				} else if (distancek >= ForceRange) {
 					for (var jd = 0; jd < Cloths.Length; jd ++) { 
 						if (distancek >= ForceRange) {
-							Cloths[jd].externalAcceleration = new Vector3(0,0,0);
+							Cloths[j].externalAcceleration = new Vector3(0,0,0);
 						}
 					}
 				}
@@ -212,7 +208,7 @@ public class SphericalForce : MonoBehaviour
 				var distancel = Vector3.Distance (ParticleSystems[l].transform.position, transform.position);
 				
 				if (distancel <= ForceRange) {
-				Vector3 Direction3 = (transform.position - ParticleSystems[l].transform.localPosition);
+				Vector3 Direction3 = (transform.position - ParticleSystems[l].transform.position);
 				Direction3 = Direction3.normalized;
 				
 				ParticleSystems[l].localVelocity = Direction3 * ForceSpeed;
@@ -273,7 +269,7 @@ public class SphericalForce : MonoBehaviour
 				} else {
 					for (var jd = 0; jd < Cloths.Length; jd ++) { 
 						if (distancek >= ForceRange) {
-							Cloths[jd].externalAcceleration = new Vector3(0,0,0);
+							Cloths[j].externalAcceleration = new Vector3(0,0,0);
 						}
 					}
 				}
@@ -285,7 +281,7 @@ public class SphericalForce : MonoBehaviour
 				var distancel = Vector3.Distance (ParticleSystems[l].transform.position, transform.position);
 				
 				if (distancel <= ForceRange) {
-				Vector3 Direction3 = (transform.position - ParticleSystems[l].transform.localPosition);
+				Vector3 Direction3 = (transform.position - ParticleSystems[l].transform.position);
 				Direction3 = Direction3.normalized;
 				
 				ParticleSystems[l].localVelocity = Direction3 * ForceSpeed;

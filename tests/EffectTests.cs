@@ -59,8 +59,12 @@ public class EffectTests : SceneTest
 		far.transform.position = new Vector3(8, 0, 0);
 		cloth = Make<Cloth>();
 		cloth.transform.position = new Vector3(0, 2, 0);
-		force.Cloths = new[] { cloth };
+		var outside = Make<Cloth>();
+		outside.transform.position = new Vector3(0, 8, 0);
+		force.Cloths = new[] { cloth, outside };
 		emitter = Make<ParticleEmitter>();
+		emitter.transform.parent = new GameObject("Holder").transform;
+		emitter.transform.parent.position = new Vector3(0, -4, 0);
 		emitter.transform.position = new Vector3(0, -1, 0);
 		force.ParticleSystems = new[] { emitter };
 	}
