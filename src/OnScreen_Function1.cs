@@ -15,8 +15,8 @@ public class OnScreen_Function1 : MonoBehaviour
         Vector3 objScreenPoint = Camera.main.WorldToScreenPoint( transform.position );
         Vector3 dir = Input.mousePosition - objScreenPoint;
         float angle = Mathf.Atan2( dir.y, dir.x ) * Mathf.Rad2Deg;
-        // The angle is negated about the z axis, so the player turns against the cursor direction.
-        Player.rotation = Quaternion.AngleAxis( angle,Vector3.forward * -1);
+        // The player's right axis turns toward the cursor.
+        Player.rotation = Quaternion.AngleAxis( angle,Vector3.forward);
     }
 
     public virtual void OnMouseDown()

@@ -183,7 +183,7 @@ public class EffectTests : SceneTest
 		aim.rocketPrefab = rocket.GetComponent<Rigidbody>();
 		Input.mousePosition = new Vector3(2, 3, 0);
 		Engine.Step();
-		AssertNear(new Vector3(0, -1, 0), aim.Player.right);
+		AssertNear(new Vector3(0, 1, 0), aim.Player.right);
 		Tap(aim);
 		var shot = GameObject.FindWithTag("Respawn");
 		AssertNear(new Vector3(1, 2, 0), shot.transform.position);
