@@ -424,10 +424,10 @@ public class TimeToZero : MonoBehaviour
         // The coroutine starts before the lookups, but its first resume is three seconds later, so
         // both objects are found by then.
         StartCoroutine( WaitForSeconts() );
-        // FindWithTag only finds active objects; if either tagged object is inactive now, the
-        // coroutine's SetActive throws.
+        // FindWithTag only finds active objects, so the start button, which is inactive until the
+        // coroutine shows it, is looked up only when it was not assigned.
         RestartInstrObj = GameObject.FindWithTag( "InsStart" );
-        StartButtonObj = GameObject.FindWithTag( "StartB" );
+        if ( StartButtonObj == null ) StartButtonObj = GameObject.FindWithTag( "StartB" );
     }
 
     public virtual IEnumerator WaitForSeconts()

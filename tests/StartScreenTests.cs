@@ -12,12 +12,11 @@ public class StartScreenTests : SceneTest
 		var music = Hidden("Music");
 		Make<OnStartWaitAndPlaySound>().MusicObj = music;
 		var instructions = new GameObject("Instructions") { tag = "InsStart" };
-		var startButton = new GameObject("StartButton") { tag = "StartB" };
-		Make<TimeToZero>();
+		var startButton = Hidden("StartButton");
+		Make<TimeToZero>().StartButtonObj = startButton;
 		Engine.Step();
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(0.02f, Time.fixedDeltaTime);
-		startButton.SetActive(false);
 
 		Engine.Run(0.2f);
 		Assert.False(music.activeSelf);
