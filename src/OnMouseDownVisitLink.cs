@@ -1,8 +1,8 @@
 using UnityEngine;
 [System.Serializable]
 public class OnMouseDownVisitLink : MonoBehaviour {
-	// Use this for initialization
-	public void Start () {
+	// Opens the store page when the object is clicked or tapped.
+	public void OnMouseDown () {
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.app");
 		}
 }

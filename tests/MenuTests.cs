@@ -226,7 +226,7 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void LevelLoadsOnTapWhileEnabledAndTheStorePageOpensAtStart()
+	public void LevelLoadsOnTapWhileEnabledAndTheStorePageOpensOnTap()
 	{
 		var load = Make<OnMouseLoadLevel>();
 		load.LevelToLoad = "Game";
@@ -237,9 +237,10 @@ public class MenuTests : SceneTest
 		Tap(load);
 		Assert.Equal("Game", Application.loadedLevelName);
 
-		Make<OnMouseDownVisitLink>();
-		Assert.Null(Application.openedURL);
+		var link = Make<OnMouseDownVisitLink>();
 		Engine.Step();
+		Assert.Null(Application.openedURL);
+		Tap(link);
 		Assert.StartsWith("https://play.google.com/store/apps/details?id=", Application.openedURL);
 	}
 }
