@@ -6,7 +6,7 @@ public class ZoomCameraAdroid : MonoBehaviour
 {
 	public float perspectiveZoomSpeed = 0.5f;
 	public float MaximumIn = 0.5f;
-	public float MaximumOut = 0.5f;
+	public float MaximumOut = 179f;
 	
 	public GameObject MyCamera;
 

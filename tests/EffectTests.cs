@@ -212,8 +212,6 @@ public class EffectTests : SceneTest
 		var camera = Make<Camera>(typeof(ZoomCameraAdroid), typeof(ProtectCameraFromWallClip));
 		var zoom = camera.GetComponent<ZoomCameraAdroid>();
 		zoom.MyCamera = camera.gameObject;
-		zoom.MaximumIn = 10;
-		zoom.MaximumOut = 100;
 		var clip = camera.GetComponent<ProtectCameraFromWallClip>();
 		clip.m_CurrentDist = 3;
 		Input.touches = new[] { new Touch { position = new Vector2(0, 0) } };
@@ -223,9 +221,9 @@ public class EffectTests : SceneTest
 		Engine.Step();
 		Assert.Equal(60 - 20 * 0.5f * 0.02f * 2, camera.fieldOfView, 3);
 		Assert.Equal(3, clip.m_CurrentDist, 3);
-		Input.touches[1].deltaPosition = new Vector2(-5000, 0);
+		Input.touches[1].deltaPosition = new Vector2(-10000, 0);
 		Engine.Step();
-		Assert.Equal(100, camera.fieldOfView);
+		Assert.Equal(179, camera.fieldOfView);
 
 		var slider = Make<SliderOnCredits>(typeof(Slider));
 		slider.MyCamera = camera.gameObject;
