@@ -72,12 +72,7 @@ public class SphericalForce : MonoBehaviour
 				// (0,-9.81,0) that adds (0,0.981,0) to the pull.
 				Cloths[j].externalAcceleration = Direction2 * ForceSpeed - Physics.gravity/10;
 				} else {
-					// Only the out-of-range cloth itself is reset.
-					for (var jd = 0; jd < Cloths.Length; jd ++) { 
-						if (distancek >= ForceRange) {
-							Cloths[j].externalAcceleration = new Vector3(0,0,0);
-						}
-					}
+					Cloths[j].externalAcceleration = new Vector3(0,0,0);
 				}
 			}
 		}
@@ -194,11 +189,7 @@ public class SphericalForce : MonoBehaviour
 				
 				Cloths[j].externalAcceleration = Direction2 * ForceSpeed - Physics.gravity/10;
 				} else if (distancek >= ForceRange) {
-					for (var jd = 0; jd < Cloths.Length; jd ++) { 
-						if (distancek >= ForceRange) {
-							Cloths[j].externalAcceleration = new Vector3(0,0,0);
-						}
-					}
+					Cloths[j].externalAcceleration = new Vector3(0,0,0);
 				}
 			}
 		}
@@ -267,11 +258,7 @@ public class SphericalForce : MonoBehaviour
 				
 				Cloths[j].externalAcceleration = Direction2 * ForceSpeed - Physics.gravity/10;
 				} else {
-					for (var jd = 0; jd < Cloths.Length; jd ++) { 
-						if (distancek >= ForceRange) {
-							Cloths[j].externalAcceleration = new Vector3(0,0,0);
-						}
-					}
+					Cloths[j].externalAcceleration = new Vector3(0,0,0);
 				}
 			}
 		}
