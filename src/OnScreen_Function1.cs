@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using UnityEngine.UI;
+using UnityStandardAssets.Cameras;
 [Serializable]
 public class OnScreen_Function1 : MonoBehaviour
 {
@@ -21,8 +23,7 @@ public class OnScreen_Function1 : MonoBehaviour
 
     public virtual void OnMouseDown()
     {
-        Rigidbody instantiatedProjectile = null;
-        instantiatedProjectile = UnityEngine.Object.Instantiate( rocketPrefab,barrelEnd.position,barrelEnd.rotation );
+        Rigidbody instantiatedProjectile = Instantiate( rocketPrefab,barrelEnd.position,barrelEnd.rotation );
         // Launch force is along the barrel's up axis, not its forward axis.
         instantiatedProjectile.AddForce( barrelEnd.up * 50 );
     }
@@ -63,7 +64,7 @@ public class OnStartScene : MonoBehaviour
     }
     public virtual void Update()
     {
-        ( (OnMousePause)pauseButton.GetComponent( typeof( OnMousePause ) ) ).enabled = false;
+        pauseButton.GetComponent<OnMousePause>().enabled = false;
     }
 
     public virtual void OnMouseDown()
@@ -74,11 +75,11 @@ public class OnStartScene : MonoBehaviour
         player.SetActive( true );
         FirstPlayer.SetActive( false );
         StartScreen.SetActive( false );
-        ( (Animation)Instruction.GetComponent( typeof( Animation ) ) ).CrossFade( "FirstExit" );
+        Instruction.GetComponent<Animation>().CrossFade( "FirstExit" );
         ObstaclesGen.SetActive( true );
-        ( (OnStartScene)gameObject.GetComponent( typeof( OnStartScene ) ) ).enabled = false;
-        ( (ScoreCounter)MyScoreCounter.GetComponent( typeof( ScoreCounter ) ) ).enabled = true;
-        ( (OnMousePause)pauseButton.GetComponent( typeof( OnMousePause ) ) ).enabled = true;
+        gameObject.GetComponent<OnStartScene>().enabled = false;
+        MyScoreCounter.GetComponent<ScoreCounter>().enabled = true;
+        pauseButton.GetComponent<OnMousePause>().enabled = true;
     }
 }
 [Serializable]
@@ -91,7 +92,7 @@ public class OnStartWaitAndPlaySound : MonoBehaviour
     public virtual IEnumerator Start()
     {
         // A 0.3 second delay before the music object is enabled.
-        yield return new WaitForSeconds( (float)0.3f );
+        yield return new WaitForSeconds( 0.3f );
         MusicObj.SetActive( true );
     }
 }
@@ -137,7 +138,7 @@ public class OpenAds : MonoBehaviour
     }
     public virtual IEnumerator OnCollisionStay2D( Collision2D other )
     {
-        yield return new WaitForSeconds( (float)2 );
+        yield return new WaitForSeconds( 2 );
     }
 }
 [Serializable]
@@ -153,7 +154,7 @@ public class Pitcher : MonoBehaviour
         AudioSource audio = this.GetComponent<AudioSource>();
         // Range between MinPitch and MaxPitch; with the defaults the pitch falls between 0.1 and
         // 1.
-        audio.volume = (float)1;
+        audio.volume = 1;
         audio.Play( 1000 );
         // Pitch is set after Play with a 1000-sample delay, so the randomised pitch applies from
         // the first audible sample.
@@ -189,7 +190,7 @@ public class Platformer : MonoBehaviour
         // 23.5 % 4 frames = 3.5, truncated to 3. An empty frames array makes the modulo divide by
         // zero.
         int index = (int)(UnityEngine.Time.time * framesPerSecond % frames.Length);
-        ( (Renderer)gameObject.GetComponent( typeof( Renderer ) ) ).material.mainTexture = frames[index];
+        gameObject.GetComponent<Renderer>().material.mainTexture = frames[index];
         AudioSource aSource = this.GetComponent<AudioSource>();
         aSource.pitch = FootstepsSpeed;
         var direction = Vector2.down;
@@ -201,12 +202,12 @@ public class Platformer : MonoBehaviour
         // air the jump frame overrides the running frame set above.
         if (hitColider != null && hitColider.tag == "Ground")
         {
-            ( (OnMouseDownJump)Button.GetComponent( typeof( OnMouseDownJump ) ) ).enabled = true;
+            Button.GetComponent<OnMouseDownJump>().enabled = true;
         }
         else
         {
-            ( (Renderer)gameObject.GetComponent( typeof( Renderer ) ) ).material.mainTexture = Jumpframe;
-            ( (OnMouseDownJump)Button.GetComponent( typeof( OnMouseDownJump ) ) ).enabled = false;
+            gameObject.GetComponent<Renderer>().material.mainTexture = Jumpframe;
+            Button.GetComponent<OnMouseDownJump>().enabled = false;
         }
     }
 
@@ -221,7 +222,7 @@ public class Platformer : MonoBehaviour
         }
         if ( collision.gameObject.tag == "Obstacle" )
         {
-            ( (OnMousePause)PauseButton.GetComponent( typeof( OnMousePause ) ) ).enabled = false;
+            PauseButton.GetComponent<OnMousePause>().enabled = false;
             GameObject.Instantiate( DestroyedPrefab, transform.position, transform.rotation );
             UnityEngine.Object.Destroy( gameObject );
         }
@@ -259,12 +260,12 @@ public class SaveScore : MonoBehaviour
     {
         // Writes the high score every frame; Start reads it back as an int, so the float round
         // trip only carries whole values.
-        PlayerPrefs.SetFloat( "Score", (float)( (ScoreCounter)ScoreCounterObj.GetComponent( typeof( ScoreCounter ) ) ).HighScore );
+        PlayerPrefs.SetFloat( "Score", ScoreCounterObj.GetComponent<ScoreCounter>().HighScore );
     }
 
     public virtual void Start()
     {
-        ( (ScoreCounter)ScoreCounterObj.GetComponent( typeof( ScoreCounter ) ) ).HighScore = (int)PlayerPrefs.GetFloat( "Score" );
+        ScoreCounterObj.GetComponent<ScoreCounter>().HighScore = (int)PlayerPrefs.GetFloat( "Score" );
     }
 }
 [Serializable]
@@ -308,27 +309,27 @@ public class ScoreCounter : MonoBehaviour
     {
         score++;
         scoreText.text = "SCORE:" + score;
-        ( (AddSpeed)Speeder.GetComponent( typeof( AddSpeed ) ) ).NewSpeed = ((float)( (AddSpeed)Speeder.GetComponent( typeof( AddSpeed ) ) ).NewSpeed + 0.001f);
-        ( (AudioSource)GameMusicObj.GetComponent( typeof( AudioSource ) ) ).pitch = ((float)( (AudioSource)GameMusicObj.GetComponent( typeof( AudioSource ) ) ).pitch + 0.0001f);
+        Speeder.GetComponent<AddSpeed>().NewSpeed += 0.001f;
+        GameMusicObj.GetComponent<AudioSource>().pitch += 0.0001f;
     }
 
     public virtual void OnTriggerEnter2D( Collider2D other )
     {
         if ( other.gameObject.tag == "Coin" )
         {
-            score = (int)(score + 2);
+            score += 2;
             scoreText.text = "SCORE:" + score;
-            ( (AudioSource)gameObject.GetComponent( typeof( AudioSource ) ) ).clip = CoinClip;
-            ( (AudioSource)gameObject.GetComponent( typeof( AudioSource ) ) ).Play();
+            gameObject.GetComponent<AudioSource>().clip = CoinClip;
+            gameObject.GetComponent<AudioSource>().Play();
             UnityEngine.Object.Destroy( other.gameObject );
         }
         if ( other.gameObject.tag == "Fire" )
         {
             // Fire can push the score below zero; nothing clamps it.
-            score = (int)(score - 10);
+            score -= 10;
             scoreText.text = "SCORE:" + score;
-            ( (AudioSource)gameObject.GetComponent( typeof( AudioSource ) ) ).clip = FireClip;
-            ( (AudioSource)gameObject.GetComponent( typeof( AudioSource ) ) ).Play();
+            gameObject.GetComponent<AudioSource>().clip = FireClip;
+            gameObject.GetComponent<AudioSource>().Play();
             UnityEngine.Object.Destroy( other.gameObject );
         }
     }
@@ -361,7 +362,7 @@ public class StartSettings : MonoBehaviour
     }
     public virtual void Start()
     {
-        UnityEngine.Time.timeScale = (float)1;
+        UnityEngine.Time.timeScale = 1;
         // Keeps the physics step at 0.02s per unit of timeScale; resetting timeScale to 1 here
         // undoes a pause left over from a previous scene.
         UnityEngine.Time.fixedDeltaTime = UnityEngine.Time.timeScale * 0.02f;
@@ -432,7 +433,7 @@ public class TimeToZero : MonoBehaviour
 
     public virtual IEnumerator WaitForSeconts()
     {
-        yield return new WaitForSeconds( (float)3 );
+        yield return new WaitForSeconds( 3 );
         RestartInstrObj.SetActive( false );
         StartButtonObj.SetActive( true );
     }
@@ -448,6 +449,6 @@ public class SliderOnCredits : MonoBehaviour
     }
     public virtual void Update()
     {
-        ( (UnityStandardAssets.Cameras.ProtectCameraFromWallClip)MyCamera.GetComponent( typeof( UnityStandardAssets.Cameras.ProtectCameraFromWallClip ) ) ).closestDistance = Max - ((float)( (UnityEngine.UI.Slider)gameObject.GetComponent( typeof( UnityEngine.UI.Slider ) ) ).value) * 200;
+        MyCamera.GetComponent<ProtectCameraFromWallClip>().closestDistance = Max - gameObject.GetComponent<Slider>().value * 200;
     }
 }

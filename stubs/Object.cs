@@ -100,9 +100,7 @@ namespace UnityEngine
 			return component;
 		}
 
-		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-
-		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+		public T GetComponent<T>() => (T)(object)components.FirstOrDefault(typeof(T).IsInstanceOfType);
 
 		/// <summary>
 		/// Calls the method on every MonoBehaviour of an active object, enabled or not, with the
