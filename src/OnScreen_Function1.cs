@@ -9,9 +9,6 @@ public class OnScreen_Function1 : MonoBehaviour
     public Transform Player;
     public Rigidbody rocketPrefab;
     public Transform barrelEnd;
-    public OnScreen_Function1()
-    {
-    }
     public virtual void Update()
     {
         Vector3 objScreenPoint = Camera.main.WorldToScreenPoint( transform.position );
@@ -32,17 +29,11 @@ public class OnScreen_Function1 : MonoBehaviour
 public class OnStartInActive : MonoBehaviour
 {
     public GameObject HighscoreSign;
-    public OnStartInActive()
-    {
-    }
 }
 [Serializable]
 public class OnStartInActive1 : MonoBehaviour
 {
     public GameObject HighscoreSign;
-    public OnStartInActive1()
-    {
-    }
     public virtual void Start()
     {
         HighscoreSign.SetActive( false );
@@ -59,9 +50,6 @@ public class OnStartScene : MonoBehaviour
     public GameObject pauseButton;
     public GameObject Music;
     public GameObject Instruction;
-    public OnStartScene()
-    {
-    }
     public virtual void Update()
     {
         pauseButton.GetComponent<OnMousePause>().enabled = false;
@@ -86,9 +74,6 @@ public class OnStartScene : MonoBehaviour
 public class OnStartWaitAndPlaySound : MonoBehaviour
 {
     public GameObject MusicObj;
-    public OnStartWaitAndPlaySound()
-    {
-    }
     public virtual IEnumerator Start()
     {
         // A 0.3 second delay before the music object is enabled.
@@ -100,9 +85,6 @@ public class OnStartWaitAndPlaySound : MonoBehaviour
 public class OnTriggerEnterAddScore : MonoBehaviour
 {
     public GameObject DestroyedPrefab;
-    public OnTriggerEnterAddScore()
-    {
-    }
     public virtual void OnCollisionEnter2D( Collision2D other )
     {
         if ( other.gameObject.tag == "Hitter" )
@@ -116,9 +98,6 @@ public class OnTriggerEnterAddScore : MonoBehaviour
 public class OnTriggerEnterRemoveScore : MonoBehaviour
 {
     public GameObject DestroyedPrefab;
-    public OnTriggerEnterRemoveScore()
-    {
-    }
     public virtual void OnCollisionEnter2D( Collision2D other )
     {
         if ( other.gameObject.tag == "Hitter" )
@@ -133,9 +112,6 @@ public class OpenAds : MonoBehaviour
 {
     public GameObject ScoreCounterObj;
     public int counter;
-    public OpenAds()
-    {
-    }
     public virtual IEnumerator OnCollisionStay2D( Collision2D other )
     {
         yield return new WaitForSeconds( 2 );
@@ -146,9 +122,6 @@ public class Pitcher : MonoBehaviour
 {
     public float MaxPitch = 1;
     public float MinPitch = 0.1f;
-    public Pitcher()
-    {
-    }
     public virtual void Start()
     {
         AudioSource audio = this.GetComponent<AudioSource>();
@@ -176,9 +149,6 @@ public class Platformer : MonoBehaviour
     public Texture[] frames;
     public Texture Jumpframe;
     public int framesPerSecond = 10;
-    public Platformer()
-    {
-    }
     public virtual void Start()
     {
         rb = this.GetComponent<Rigidbody2D>();
@@ -253,9 +223,6 @@ public class Platformer : MonoBehaviour
 public class SaveScore : MonoBehaviour
 {
     public GameObject ScoreCounterObj;
-    public SaveScore()
-    {
-    }
     public virtual void Update()
     {
         // Writes the high score every frame; Start reads it back as an int, so the float round
@@ -280,9 +247,6 @@ public class ScoreCounter : MonoBehaviour
     public GameObject Speeder;
     public int score;
     public int HighScore;
-    public ScoreCounter()
-    {
-    }
     public virtual void Update()
     {
         // When score equals HighScore neither branch runs, so the text keeps whatever it last
@@ -341,9 +305,6 @@ public class Score_Script : MonoBehaviour
     public GameObject HighScoreText;
     public int score;
     public int HighScore;
-    public Score_Script()
-    {
-    }
     public virtual void Update()
     {
         scoreText.GetComponent<TextMesh>().text = "SCORE : " + score;
@@ -357,9 +318,6 @@ public class Score_Script : MonoBehaviour
 [Serializable]
 public class StartSettings : MonoBehaviour
 {
-    public StartSettings()
-    {
-    }
     public virtual void Start()
     {
         UnityEngine.Time.timeScale = 1;
@@ -375,9 +333,6 @@ public class Start_Function : MonoBehaviour
     public GameObject[] DeActive;
     public GameObject PlayerOdj;
     public GameObject MyCamera;
-    public Start_Function()
-    {
-    }
     public virtual void OnMouseDown()
     {
         // Deactivation runs first, so an object listed in both arrays ends up active.
@@ -394,12 +349,8 @@ public class Start_Function : MonoBehaviour
 [Serializable]
 public class TextureOffset : MonoBehaviour
 {
-    public float scrollSpeed;
+    public float scrollSpeed = 0.5f;
     public Renderer rend;
-    public TextureOffset()
-    {
-        scrollSpeed = 0.5f;
-    }
     public virtual void Start()
     {
         rend = this.GetComponent<Renderer>();
@@ -417,9 +368,6 @@ public class TimeToZero : MonoBehaviour
 {
     public GameObject RestartInstrObj;
     public GameObject StartButtonObj;
-    public TimeToZero()
-    {
-    }
     public virtual void Start()
     {
         // The coroutine starts before the lookups, but its first resume is three seconds later, so
@@ -442,11 +390,7 @@ public class TimeToZero : MonoBehaviour
 public class SliderOnCredits : MonoBehaviour
 {
     public GameObject MyCamera;
-    public float Max;
-    public SliderOnCredits()
-    {
-        Max = 50;
-    }
+    public float Max = 50;
     public virtual void Update()
     {
         MyCamera.GetComponent<ProtectCameraFromWallClip>().closestDistance = Max - gameObject.GetComponent<Slider>().value * 200;
