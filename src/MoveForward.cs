@@ -11,8 +11,8 @@ public class MoveForward : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		var ter = Speeder.GetComponent<AddSpeed>().NewSpeed;
+		var newSpeed = Speeder.GetComponent<AddSpeed>().NewSpeed;
 		// Moves 0.98 × NewSpeed units per second, e.g. 4.9 when NewSpeed is 5.
-		transform.Translate(-0.98f * Time.deltaTime * ter, 0, 0);
+		transform.Translate(-0.98f * Time.deltaTime * newSpeed, 0, 0);
 		}
 }

@@ -372,14 +372,14 @@ public class TimeToZero : MonoBehaviour
     {
         // The coroutine starts before the lookups, but its first resume is three seconds later, so
         // both objects are found by then.
-        StartCoroutine( WaitForSeconts() );
+        StartCoroutine( Wait() );
         // FindWithTag only finds active objects, so the start button, which is inactive until the
         // coroutine shows it, is looked up only when it was not assigned.
         RestartInstrObj = GameObject.FindWithTag( "InsStart" );
         if ( StartButtonObj == null ) StartButtonObj = GameObject.FindWithTag( "StartB" );
     }
 
-    public virtual IEnumerator WaitForSeconts()
+    public virtual IEnumerator Wait()
     {
         yield return new WaitForSeconds( 3 );
         RestartInstrObj.SetActive( false );

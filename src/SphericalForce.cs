@@ -300,8 +300,7 @@ public class SphericalForce : MonoBehaviour
 	/// </summary>
 	public void OnDrawGizmosSelected () 
 	{
-		var rangec = ForceRange;
 		Gizmos.color = Color.red;
-		Gizmos.DrawWireSphere (transform.position, rangec);
+		Gizmos.DrawWireSphere (transform.position, ForceRange);
 	}
 }
